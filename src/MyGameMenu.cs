@@ -270,13 +270,11 @@ public class MyGameMenu : MonoBehaviour
             bool click = GameObject.Find("Sound").GetComponent<Toggle>().isOn;
             if(click)
             {
-                // Writes "Sound" with a capital S, a different key from the "sound" key read in
-                // Update.
-                PlayerPrefs.SetInt("Sound", 2);
+                PlayerPrefs.SetInt("sound", 2);
             }
            if(click==false)
             {
-                PlayerPrefs.SetInt("Sound", 3);
+                PlayerPrefs.SetInt("sound", 3);
             }
         }
     }
