@@ -9,8 +9,7 @@ using UnityEngine.Advertisements;
 public class MyGameMenu : MonoBehaviour
 {
    /// <summary>
-   /// Stores "sound" as 2 for muted and 3 for unmuted; Update only reacts to 0 and 2, so 3 leaves
-   /// the current pause state untouched.
+   /// Stores "sound" as 2 for muted and 3 for unmuted; Update applies it each frame.
    /// </summary>
    public void mainMenuFunction(string param)
     {
@@ -83,9 +82,9 @@ public class MyGameMenu : MonoBehaviour
         // Rewrites the coin text every frame so coin changes from anywhere show up without a
         // refresh call.
         coins.text =(PlayerPrefs.GetInt("totalcoins")).ToString();
-       // A "sound" value of 0 (never set) counts as unmuted; 2 forces mute each frame, so the
+       // A "sound" value of 0 (never set) or 3 counts as unmuted; 2 forces mute each frame, so the
        // toggle state survives scene reloads.
-       if (PlayerPrefs.GetInt("sound",0)==0)
+       if (PlayerPrefs.GetInt("sound",0)==0 || PlayerPrefs.GetInt("sound",0)==3)
         {
             AudioListener.pause = false;
             sBtns[0].SetActive(true);

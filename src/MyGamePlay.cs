@@ -100,9 +100,10 @@ public class MyGamePlay : MonoBehaviour
         {
             timer -= Time.deltaTime;
 
-            // For example timer 75.4 gives minutes 1 and seconds 15, shown as "01:15 sec".
-            float minutes = Mathf.FloorToInt(timer / 60);
-            float seconds = Mathf.FloorToInt(timer - minutes * 60);
+            // For example timer 75.4 gives minutes 1 and seconds 15, shown as "01:15 sec"; below zero
+            // it shows "00:00 sec".
+            float minutes = Mathf.FloorToInt(Mathf.Max(timer, 0) / 60);
+            float seconds = Mathf.FloorToInt(Mathf.Max(timer, 0) - minutes * 60);
 
             text.text = string.Empty + string.Format("{00:00}:{01:00}",minutes,seconds)+" sec";
             
@@ -148,6 +149,8 @@ public class MyGamePlay : MonoBehaviour
         Time.timeScale = 1;
         HUD.SetActive(true);
         GamePause.SetActive(false);
+        // Undoes pause's mute, unless the player muted the sound in the menu.
+        AudioListener.pause = PlayerPrefs.GetInt("sound") == 2;
         _ads_manager.Instance.hideBanner();
     }
     public void Home()
@@ -173,7 +176,8 @@ public class MyGamePlay : MonoBehaviour
         AudioListener.pause = true;
         HUD.SetActive(false);
         GameComplete.SetActive(true);
-     
+        // Stops the countdown, so the fail panel can't open over the completed level.
+        timer = -1;
 
     }
     void Failedad()

@@ -182,6 +182,8 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int FloorToInt(float f) => (int)Math.Floor(f);
+
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public struct Vector3

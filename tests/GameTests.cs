@@ -270,6 +270,7 @@ public class GameTests
         Assert.Equal(left, MyGamePlay.instance.timer);
         Program.Command("Resume");
         Swapped("HUD", "GamePause");
+        Assert.False(AudioListener.pause);
         Program.Command("wait 1");
         Assert.True(MyGamePlay.instance.timer < left - 0.9f);
         Program.Command("key Escape");
@@ -280,12 +281,15 @@ public class GameTests
     [Fact]
     public void RestartHomeAndNext_LeaveTheLevel()
     {
+        PlayerPrefs.SetInt("sound", 3);
         Level(3, "wait 20", "pause", "Restart");
         Assert.Equal("01:14 sec", Text("Timer"));
         Assert.False(AudioListener.pause);
+        Program.Command("pause");
         Program.Command("Home");
         Assert.Equal("MyMenu", Host.sceneName);
         Assert.True(Shown("Mainpanel"));
+        Assert.False(AudioListener.pause);
         Level(2, "Next");
         Assert.Equal("MyMenu", Host.sceneName);
         Swapped("Levelpanel", "Mainpanel");
@@ -299,6 +303,8 @@ public class GameTests
         Assert.True(AudioListener.pause);
         Program.Command("contanimation");
         Assert.True(Shown("controls"));
+        Program.Command("wait 61");
+        Assert.False(Shown("GameFailed"));
     }
 
     [Fact]
