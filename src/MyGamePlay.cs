@@ -29,7 +29,7 @@ public class MyGamePlay : MonoBehaviour
     private void Awake()
     {
         jeeps[MyGameMenu.CurrentCar].SetActive(true);
-        veh = jeeps[MyGameMenu.CurrentCar].gameObject;
+        veh = jeeps[MyGameMenu.CurrentCar];
 
        
         _ads_manager.Instance.hideBanner();
@@ -105,7 +105,7 @@ public class MyGamePlay : MonoBehaviour
             float minutes = Mathf.FloorToInt(Mathf.Max(timer, 0) / 60);
             float seconds = Mathf.FloorToInt(Mathf.Max(timer, 0) - minutes * 60);
 
-            text.text = string.Empty + string.Format("{00:00}:{01:00}",minutes,seconds)+" sec";
+            text.text = string.Format("{0:00}:{1:00}",minutes,seconds)+" sec";
             
             if (timer <= 0)
             {
