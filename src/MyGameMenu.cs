@@ -66,10 +66,10 @@ public class MyGameMenu : MonoBehaviour
         
         instance = this;
         Time.timeScale = 1.0f;
-        coins.text = (PlayerPrefs.GetInt("totalcoins")).ToString("F0");
+        coins.text = PlayerPrefs.GetInt("totalcoins").ToString("F0");
         // MyGamePlay.Next sets isnext before reloading the menu, so the player returns straight to
         // the level list.
-        if (MyGamePlay.isnext == true)
+        if (MyGamePlay.isnext)
         {
             Mainpanel.SetActive(false);
             Selectionpanel.SetActive(false);
@@ -81,7 +81,7 @@ public class MyGameMenu : MonoBehaviour
     {
         // Rewrites the coin text every frame so coin changes from anywhere show up without a
         // refresh call.
-        coins.text =(PlayerPrefs.GetInt("totalcoins")).ToString();
+        coins.text = PlayerPrefs.GetInt("totalcoins").ToString();
        // A "sound" value of 0 (never set) or 3 counts as unmuted; 2 forces mute each frame, so the
        // toggle state survives scene reloads.
        if (PlayerPrefs.GetInt("sound",0)==0 || PlayerPrefs.GetInt("sound",0)==3)
@@ -305,7 +305,7 @@ public class MyGameMenu : MonoBehaviour
         // Price is index times 3000: car 1 costs 3000, car 2 6000, car 3 9000, matching
         // PurchasBike.
         int bikeprice = CurrentCar * 3000;
-        Lock.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = bikeprice.ToString() + string.Empty;
+        Lock.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = bikeprice.ToString();
 
         // Each locked car shows its lock unless its "unlockN" flag is 1; car 0 never shows a lock.
         if (CurrentCar == 0)
@@ -460,7 +460,7 @@ public class MyGameMenu : MonoBehaviour
             }
         }
 
-        coins.text = (PlayerPrefs.GetInt("totalcoins")).ToString();
+        coins.text = PlayerPrefs.GetInt("totalcoins").ToString();
 
     }
 
